@@ -41,7 +41,7 @@ public class AI : MonoBehaviour {
 			CarPlayer = GameObject.FindGameObjectWithTag("CarPlayer");
 		}
 		// The car, when present, takes priority as the target for the distance check.
-		if(CarPlayer != null)
+		if(GameObject.FindGameObjectWithTag("CarPlayer"))
 		{
 			Player = CarPlayer;
 		}
