@@ -18,10 +18,10 @@ namespace UnityEngine
         public static readonly List<Control> Controls = new List<Control>();
         public static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
         public static IReadOnlyDictionary<string, int> Prefs => PlayerPrefs.values;
-        public static Vector2? Press { get; private set; }
         public static bool Quit;
         public static int Level { get; private set; }
 
+        internal static Vector2? Press;
         internal static bool held, pressTaken;
         internal static int? levelToLoad;
         internal static MonoBehaviour drawing;
@@ -67,8 +67,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (!a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy
-                        || Vector3.Distance(a.transform.position, b.transform.position) >= a.radius + b.radius) continue;
+                    if (Vector3.Distance(a.transform.position, b.transform.position) >= a.radius + b.radius) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
                     Send(new[] { a.gameObject }, "OnCollisionEnter", new Collision { gameObject = b.gameObject });
