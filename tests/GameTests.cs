@@ -43,6 +43,14 @@ public class GameTests
         Step();
     }
 
+    static void CityWithTheWeaponInHand()
+    {
+        PlayerPrefs.SetInt("Weapon", 1);
+        City();
+        Hold("Choise");
+        Step();
+    }
+
     static void PutInFront(GameObject o, float distance)
     {
         var player = Find("Player").transform;
@@ -131,10 +139,7 @@ public class GameTests
     [Fact]
     public void ShotBotDiesLeavesACorpseAndPays()
     {
-        PlayerPrefs.SetInt("Weapon", 1);
-        City();
-        Hold("Choise");
-        Step();
+        CityWithTheWeaponInHand();
         PutInFront(Find("Pedestrian_1"), 3);
         Hold("FireButton_Weapon", 10);
         Step();
@@ -190,10 +195,7 @@ public class GameTests
     [Fact]
     public void WeaponFiresAutomaticallyAndShowsRoundsAndClips()
     {
-        PlayerPrefs.SetInt("Weapon", 1);
-        City();
-        Hold("Choise");
-        Step();
+        CityWithTheWeaponInHand();
         Assert.True(Drawn("25 / 5"));
         Hold("FireButton_Weapon", 11);
         Step();
@@ -225,12 +227,9 @@ public class GameTests
     [Fact]
     public void EmptyClipReloadsFromTheNextClip()
     {
-        PlayerPrefs.SetInt("Weapon", 1);
         PlayerPrefs.SetInt("AmmorCount", 1);
         PlayerPrefs.SetInt("Catrige", 5);
-        City();
-        Hold("Choise");
-        Step();
+        CityWithTheWeaponInHand();
         Hold("FireButton_Weapon");
         Step();
         Assert.True(Drawn("25 / 4"));
