@@ -85,9 +85,9 @@ public static class Scenes
         boss.GetComponent<Healght>().Boss = true;
         GameObject[] guards = { Bot("Guard_1", -3, -23, 50, 1000, corpse), Bot("Guard_2", 3, -23, 50, 1000, corpse) };
 
-        float[] points = { 0, 0, 6, -6, 12, 0, 20, 10, 10, 15, 10, 20, -10, 15, -15, 20, -5, -15, 0, -25, 5, -5, 0, 0 };
-        var missionPoints = new GameObject[12];
-        for (int i = 0; i < 12; i++) missionPoints[i] = Obj("MissionPoint_" + i, "Untagged", points[2 * i], points[2 * i + 1]);
+        float[] points = { 0, 0, 6, -6, 12, 0, 20, 10, 10, 15, 10, 20, -10, 15, -15, 20, -5, -15, 0, -25, 5, -5 };
+        var missionPoints = new GameObject[11];
+        for (int i = 0; i < 11; i++) missionPoints[i] = Obj("MissionPoint_" + i, "Untagged", points[2 * i], points[2 * i + 1]);
         Add<Missions>(Obj("Missions", "ObjMission"), m =>
         {
             m.CarPoint_4 = Obj("CarPoint_4", "Untagged", 0, 2, missionCar);

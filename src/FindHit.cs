@@ -17,7 +17,7 @@ public class FindHit : MonoBehaviour {
 	
 	}
 	void FixedUpdate () {
-		if(IsObj)
+		if(IsObj && Obj != null)
 		{
 			// Turning runs in FixedUpdate with a fixed rate of 20, which is quick, near snapping.
 			transform.rotation =Quaternion.Slerp( transform.rotation, Quaternion.LookRotation(Obj.transform.position - transform.position),  20 * Time.deltaTime);

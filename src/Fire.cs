@@ -79,7 +79,7 @@ public class Fire : MonoBehaviour
             PlayerPrefs.SetInt("Move", 0);
 		}
 
-		if(AmmorCount >0 && Catrige > 0 && ReloadTimer <= 0 && Weapon)
+		if(AmmorCount >0 && ReloadTimer <= 0 && Weapon)
 		{
 			Anim.SetBool("Reload",false);
 		}
@@ -97,6 +97,7 @@ public class Fire : MonoBehaviour
         AmmorCount = MaxAmmorCount;
 		Catrige -= 1;
 		print("перезарядив автомат" + AmmorCount + " | " + Catrige);
+        PlayerPrefs.SetInt("AmmorCount", AmmorCount);
         PlayerPrefs.SetInt("Catrige", Catrige);
 	}
 

@@ -68,8 +68,8 @@ public class Healght : MonoBehaviour {
 	//проверка на столкновения
 	void OnCollisionEnter(Collision col){
 
-		//если здааіь машина то убить сразу
-		if (GameObject.FindGameObjectWithTag ("CarPlayer")) {
+		//если сбила машина, в которой едет игрок, то убить сразу
+		if (GameObject.FindGameObjectWithTag ("CarPlayer") && col.gameObject.tag == "Car" && col.gameObject.GetComponent<ObjectsOn> ().Active) {
 			HP = 0;
 		}
 	}

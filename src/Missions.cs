@@ -71,11 +71,9 @@ public class Missions : MonoBehaviour {
             }
         }
 
-        if (CarSo != null)
+        if (CarSo != null && PlayerPrefs.GetInt("Mission") < 11)
         {
 
-            // This runs without a mission check, so at mission 11 MissionPoints needs an index 11
-            // entry.
             SoCarDist = Vector3.Distance(CarSo.transform.position, MissionPoints[PlayerPrefs.GetInt("Mission")].transform.position);
         }
 
@@ -84,7 +82,7 @@ public class Missions : MonoBehaviour {
 
         // Marker target: the mission point, except in mission 3 on foot, where it is
         // carForMission_3, which is then highlighted by CarPoint_4.
-        if (PlayerPrefs.GetInt("Mission") != 3)
+        if (PlayerPrefs.GetInt("Mission") != 3 && PlayerPrefs.GetInt("Mission") < 11)
         {
             DistToPoint = Vector3.Distance(Player.transform.position, MissionPoints[PlayerPrefs.GetInt("Mission")].transform.position);
 

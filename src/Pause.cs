@@ -45,7 +45,9 @@ public class Pause : MonoBehaviour {
 			}
 			//создаем кнопку
 			if(GUI.Button(new Rect((Screen.width / 3.3f), (Screen.height / 2.5f), (Screen.width / 2.5f), (Screen.height / 5)), Menu , TextButton)){
-				//если нажата то загружаем 0 сцену
+				//если нажата то снимаем паузу и загружаем 0 сцену
+				PauseBool = false;
+				Time.timeScale = 1;
 				Application.LoadLevel(0);
 			}
 		}

@@ -90,6 +90,7 @@ public class GameTests
         Hold("PauseButton");
         Hold("Menu");
         Assert.Equal(0, Engine.Level);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -161,6 +162,9 @@ public class GameTests
         Step(2);
         Hold("ShopButton");
         Step();
+        Find("Pedestrian_2").transform.position = Find("Pedestrian_1").transform.position;
+        Step(2);
+        Assert.NotNull(Find("Pedestrian_2"));
         Find("Pedestrian_1").transform.position = Find("Car_1").transform.position;
         Step(2);
         Assert.Null(Find("Pedestrian_1"));
@@ -292,6 +296,16 @@ public class GameTests
         Step(3);
         Assert.Equal(4, Prefs("Mission"));
         Assert.Equal(50, Prefs("Money"));
+        PlayerPrefs.SetInt("Mission", 10);
+        Find("Player").transform.position = new Vector3(4, 0, 2.5f);
+        Step(2);
+        Hold("ShopButton");
+        Find("Player").transform.position = Find("MissionPoint_10").transform.position;
+        Step();
+        Hold("OK");
+        Step();
+        Assert.Equal(11, Prefs("Mission"));
+        Assert.DoesNotContain(Engine.Objects, o => o.name.StartsWith("MissionPoint") && o.active);
     }
 
     [Fact]
@@ -403,6 +417,8 @@ public class GameTests
         Engine.Frame(new Vector2(566, 240));
         Step(20);
         Assert.True(Vector3.Dot(player.forward, (bot.position - player.position).normalized) > 0.99f);
+        bot.GetComponent<Healght>().HP = 0;
+        Step(3);
         Engine.Frame(new Vector2(150, 240));
         Assert.False(player.GetComponent<FindHit>().IsObj);
     }

@@ -60,12 +60,14 @@ namespace UnityEngine
         public string tag = "Untagged";
         bool activeSelf = true;
         internal readonly List<Component> components = new List<Component>();
-        public readonly Transform transform;
+        readonly Transform _transform;
+        /// <summary>As in Unity, a destroyed object's transform can't be read.</summary>
+        public Transform transform => destroyed ? throw new MissingReferenceException("The object " + name + " has been destroyed") : _transform;
 
         public GameObject(string name)
         {
             this.name = name;
-            transform = AddComponent<Transform>();
+            _transform = AddComponent<Transform>();
             Engine.Objects.Add(this);
         }
 
@@ -93,6 +95,11 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             Engine.Objects.Where(o => o.tag == tag && o.activeInHierarchy).ToArray();
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public class Component : Object
