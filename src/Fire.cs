@@ -183,7 +183,7 @@ public class Fire : MonoBehaviour
 		if(GetComponent<Weapon>().ChoiseWeapon == 1)
 		{
 			// Shown as "rounds / clips", e.g. "25 / 5".
-			GUI.Label(new Rect(Screen.width/1.15f,Screen.height/5,Screen.width/5,Screen.height/3),string.Empty + AmmorCount + " / " + Catrige,Text);
+			GUI.Label(new Rect(Screen.width/1.15f,Screen.height/5,Screen.width/5,Screen.height/3),AmmorCount + " / " + Catrige,Text);
 		}
 	}
 }

@@ -71,8 +71,8 @@ public class Menu : MonoBehaviour
 		if (_window == 1)
 		{
 			GUI.Box(new Rect(0,0,Screen.width,Screen.height), "Loading... ", BackGround);
-            GUI.Box(new Rect(Screen.width / 3, Screen.height / 1.5f, Screen.width / 2.6f, Screen.height / 2), string.Empty + TExtForLoadingTime, Text);
-            GUI.Box(new Rect(Screen.width / 3, Screen.height / 1.8f, Screen.width / 2.6f, Screen.height / 2), string.Empty + TExtForController, Text);
+            GUI.Box(new Rect(Screen.width / 3, Screen.height / 1.5f, Screen.width / 2.6f, Screen.height / 2), TExtForLoadingTime, Text);
+            GUI.Box(new Rect(Screen.width / 3, Screen.height / 1.8f, Screen.width / 2.6f, Screen.height / 2), TExtForController, Text);
 			// Runs on every OnGUI pass while _window is 1, so the load request can be issued more
 			// than once before the scene switches.
 			Application.LoadLevel(1);

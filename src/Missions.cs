@@ -478,7 +478,7 @@ public class Missions : MonoBehaviour {
                 if (!GameObject.FindGameObjectWithTag("CarPlayer"))
                 {
                     GUI.Box(new Rect(Screen.width / 25, Screen.height / 3, Screen.width / 27, Screen.height / 10), string.Empty, Point);
-                    GUI.Box(new Rect(Screen.width / 25, Screen.height / 3, Screen.width / 7, Screen.height / 7), string.Empty + Mathf.Round(DistToPoint) + " | m", Text);
+                    GUI.Box(new Rect(Screen.width / 25, Screen.height / 3, Screen.width / 7, Screen.height / 7), Mathf.Round(DistToPoint) + " | m", Text);
                 }
             } 
 
@@ -492,7 +492,7 @@ public class Missions : MonoBehaviour {
                 if (GameObject.FindGameObjectWithTag("CarPlayer"))
                 {
                     GUI.Box(new Rect(Screen.width / 25, Screen.height / 3, Screen.width / 27, Screen.height / 10), string.Empty, Point);
-                    GUI.Box(new Rect(Screen.width / 25, Screen.height / 3, Screen.width / 7, Screen.height / 7), string.Empty + Mathf.Round(SoCarDist) + " | m", Text);
+                    GUI.Box(new Rect(Screen.width / 25, Screen.height / 3, Screen.width / 7, Screen.height / 7), Mathf.Round(SoCarDist) + " | m", Text);
                 }
             }
         }
@@ -500,20 +500,20 @@ public class Missions : MonoBehaviour {
         if (PlayerPrefs.GetInt("Mission") == 3 && GameObject.FindGameObjectWithTag("CarPlayer"))
         {
             GUI.Box(new Rect(Screen.width / 25, Screen.height / 3, Screen.width / 27, Screen.height / 10), string.Empty, Point);
-            GUI.Box(new Rect(Screen.width / 25, Screen.height / 3, Screen.width / 7, Screen.height / 7), string.Empty + Mathf.Round(CarDist) + " | m", Text);
+            GUI.Box(new Rect(Screen.width / 25, Screen.height / 3, Screen.width / 7, Screen.height / 7), Mathf.Round(CarDist) + " | m", Text);
         }
 
         if (PlayerPrefs.GetInt("Mission") == 3 && !GameObject.FindGameObjectWithTag("CarPlayer"))
         {
             GUI.Box(new Rect(Screen.width / 25, Screen.height / 3, Screen.width / 27, Screen.height / 10), string.Empty, Point);
-            GUI.Box(new Rect(Screen.width / 25, Screen.height / 3, Screen.width / 7, Screen.height / 7), string.Empty + Mathf.Round(DistToPoint) + " | m", Text);
+            GUI.Box(new Rect(Screen.width / 25, Screen.height / 3, Screen.width / 7, Screen.height / 7), Mathf.Round(DistToPoint) + " | m", Text);
         }
 
 
         if (PlayerPrefs.GetInt("Mission") == 5)
         {
             GUI.Box(new Rect(Screen.width / 37, Screen.height / 2.2f, Screen.width / 15, Screen.height / 10), string.Empty, Deads);
-            GUI.Box(new Rect(Screen.width / 12, Screen.height / 2.2f, Screen.width / 15, Screen.height / 10), string.Empty + (Kill_Mission_3_narik) + " / 1", Text);
+            GUI.Box(new Rect(Screen.width / 12, Screen.height / 2.2f, Screen.width / 15, Screen.height / 10), Kill_Mission_3_narik + " / 1", Text);
             
         }
 
@@ -522,13 +522,13 @@ public class Missions : MonoBehaviour {
         if (PlayerPrefs.GetInt("Mission") == 7)
         {
             GUI.Box(new Rect(Screen.width / 37, Screen.height / 2.2f, Screen.width / 15, Screen.height / 10), string.Empty, Deads);
-            GUI.Box(new Rect(Screen.width / 12, Screen.height / 2.2f, Screen.width / 15, Screen.height / 10), string.Empty + (Kill_Mission_4_PoliseAndWorking) + " / 1", Text);  
+            GUI.Box(new Rect(Screen.width / 12, Screen.height / 2.2f, Screen.width / 15, Screen.height / 10), Kill_Mission_4_PoliseAndWorking + " / 1", Text);  
         }
 
         if (PlayerPrefs.GetInt("Mission") == 9)
         {
             GUI.Box(new Rect(Screen.width / 37, Screen.height / 2.2f, Screen.width / 15, Screen.height / 10), string.Empty, Deads);
-            GUI.Box(new Rect(Screen.width / 12, Screen.height / 2.2f, Screen.width / 15, Screen.height / 10), string.Empty + (Kill_Mission_5_Boss) + " / 1", Text);
+            GUI.Box(new Rect(Screen.width / 12, Screen.height / 2.2f, Screen.width / 15, Screen.height / 10), Kill_Mission_5_Boss + " / 1", Text);
 
         }
 
