@@ -47,10 +47,8 @@ public class Healght : MonoBehaviour {
 			//если не полиция
 			if (!Police) {
 				//плюсуем после убийства деньги от 10 до 20$
-				int a = PlayerPrefs.GetInt ("Money");
 				// Int overload, so the reward is 10 to 19, never 20.
-				a += Random.Range (10, 20);
-				PlayerPrefs.SetInt ("Money", a);
+				PlayerPrefs.SetInt ("Money", PlayerPrefs.GetInt ("Money") + Random.Range (10, 20));
 			}
 
 			//после убийства на 60 сек можно будет заспавнить полицию

@@ -197,12 +197,7 @@ public class Missions : MonoBehaviour {
             // next OnGUI pass, which keeps the reward to a single payment.
             if (CarDist < 3)
             {
-                int _Money = PlayerPrefs.GetInt("Money");
-
-
-                _Money = _Money + 50;
-
-                PlayerPrefs.SetInt("Money", _Money);
+                PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + 50);
                 _window = 3;
             }
 
@@ -260,12 +255,7 @@ public class Missions : MonoBehaviour {
             // The kill counters are set elsewhere. Missions 5, 7 and 9 pay 100, 300 and 500.
             if (Kill_Mission_3_narik == 1)
             {
-                int _Money = PlayerPrefs.GetInt("Money");
-
-
-                _Money = _Money + 100;
-
-                PlayerPrefs.SetInt("Money", _Money);
+                PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + 100);
                 _window = 5;
             }
 
@@ -322,12 +312,7 @@ public class Missions : MonoBehaviour {
 
             if (Kill_Mission_4_PoliseAndWorking >= 1)
             {
-                int _Money = PlayerPrefs.GetInt("Money");
-
-
-                _Money = _Money + 300;
-
-                PlayerPrefs.SetInt("Money", _Money);
+                PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + 300);
                 _window = 7;
             }
 
@@ -385,12 +370,7 @@ public class Missions : MonoBehaviour {
 
             if (Kill_Mission_5_Boss == 1)
             {
-                int _Money = PlayerPrefs.GetInt("Money");
-
-
-                _Money = _Money + 500;
-
-                PlayerPrefs.SetInt("Money", _Money);
+                PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + 500);
                 _window = 9;
             }
 
