@@ -70,7 +70,7 @@ public class AI : MonoBehaviour {
 		hitIn = false;
 
 		//луч
-		ray = new Ray (PointRay.transform.position, transform.forward); 
+		ray = new Ray (PointRay.position, transform.forward); 
 
 		//таймер который говорит сколько на данный момент оствшиолсь до поворота объекта
 
