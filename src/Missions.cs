@@ -513,7 +513,7 @@ public class Missions : MonoBehaviour {
         }
 
 
-        // The odd windows are briefings: the game pauses until OK moves to the next mission.
+        // Windows 1, 2, 4, 6, 8 and 10 are briefings: the game pauses until OK moves to the next mission.
         if (_window == 1)
         {
             Time.timeScale = 0;
@@ -534,7 +534,7 @@ public class Missions : MonoBehaviour {
                 _window = 0;
             }
         }
-        // The even windows (3, 5, 7, 9) hold no text and only move the mission on.
+        // Windows 3, 5, 7 and 9 hold no text and only move the mission on.
         if (_window == 3)
         {
             PlayerPrefs.SetInt("Mission", 4);
